@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ElnobexCharacterController : MonoBehaviour {
+    public bool InputEnabled { get; set; } = true;
+}
