@@ -29,8 +29,7 @@ public class TimeManager : MonoBehaviour {
     public float CurrentTime {
         get => currentTime;
         set {
-            currentTime = value;
-            currentTime = Mathf.Max(currentTime, 0);
+            currentTime = Mathf.Max(value, 0);
 
             // totalTime only grows, so adding time past the starting total raises it and keeps
             // RemainingTime from going negative.
